@@ -15,7 +15,7 @@ namespace EPFile
 				crc32_table[num2] = Reflect(num2, '\b') << 24;
 				for (int i = 0; i < 8; i++)
 				{
-					crc32_table[num2] = ((crc32_table[num2] << 1) ^ (crc32_table[num2] & 0x80000000u)) != 0 ? num : 0;
+					crc32_table[num2] = (crc32_table[num2] << 1) ^ ((crc32_table[num2] & 0x80000000u) != 0 ? num : 0);
 				}
 				crc32_table[num2] = Reflect(crc32_table[num2], ' ');
 			}
