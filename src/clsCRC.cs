@@ -66,8 +66,8 @@ namespace EPFile
 		{
 			uint dwSize = 10240u;
 			ulong num = 4294967295uL;
-			FileStream fileStream = File.OpenRead(sFilename);
-			BinaryReader binaryReader = new BinaryReader(fileStream);
+			using FileStream fileStream = File.OpenRead(sFilename);
+			using BinaryReader binaryReader = new BinaryReader(fileStream);
 			byte[] array = null;
 			do
 			{
