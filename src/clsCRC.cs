@@ -9,44 +9,44 @@ namespace EPFile
 		static clsCRC()
 		{
 			crc32_table = new ulong[256];
-			ulong num = 79764919uL;
-			for (ulong num2 = 0uL; num2 <= 255; num2++)
+			ulong polynomial = 79764919uL;
+			for (ulong index = 0uL; index <= 255; index++)
 			{
-				crc32_table[num2] = Reflect(num2, '\b') << 24;
+				crc32_table[index] = Reflect(index, '\b') << 24;
 				for (int i = 0; i < 8; i++)
 				{
-					crc32_table[num2] = (crc32_table[num2] << 1) ^ ((crc32_table[num2] & 0x80000000u) != 0 ? num : 0);
+					crc32_table[index] = (crc32_table[index] << 1) ^ ((crc32_table[index] & 0x80000000u) != 0 ? polynomial : 0);
 				}
-				crc32_table[num2] = Reflect(crc32_table[num2], ' ');
+				crc32_table[index] = Reflect(crc32_table[index], ' ');
 			}
 		}
 
 		/// <summary>
-		/// Reverses the lowest ch bits of ref0 and drops higher bits; for example, Reflect(1, 8)
-		/// gives 128.
+		/// Reverses the lowest <paramref name="bits"/> bits of <paramref name="value"/> and drops higher
+		/// bits; for example, Reflect(1, 8) gives 128.
 		/// </summary>
-		private static ulong Reflect(ulong ref0, char ch)
+		private static ulong Reflect(ulong value, char bits)
 		{
-			ulong num = 0uL;
-			for (int i = 1; i < ch + 1; i++)
+			ulong result = 0uL;
+			for (int i = 1; i < bits + 1; i++)
 			{
-				if ((ref0 & 1) != 0)
+				if ((value & 1) != 0)
 				{
-					num |= 1uL << ch - i;
+					result |= 1uL << bits - i;
 				}
-				ref0 >>= 1;
+				value >>= 1;
 			}
-			return num;
+			return result;
 		}
 
 		public static ulong Get_CRC(byte[] csData, uint dwSize)
 		{
-			ulong num = 4294967295uL;
-			for (uint num2 = 0u; num2 < dwSize; num2++)
+			ulong crc = 4294967295uL;
+			for (uint i = 0u; i < dwSize; i++)
 			{
-				num = (num >> 8) ^ crc32_table[(num & 0xFF) ^ csData[num2]];
+				crc = (crc >> 8) ^ crc32_table[(crc & 0xFF) ^ csData[i]];
 			}
-			return num ^ 0xFFFFFFFF;
+			return crc ^ 0xFFFFFFFF;
 		}
 
 		/// <summary>
@@ -65,25 +65,25 @@ namespace EPFile
 		public static ulong FileCRC(string sFilename)
 		{
 			uint dwSize = 10240u;
-			ulong num = 4294967295uL;
+			ulong crc = 4294967295uL;
 			using FileStream fileStream = File.OpenRead(sFilename);
 			using BinaryReader binaryReader = new BinaryReader(fileStream);
-			byte[] array = null;
+			byte[] chunk = null;
 			do
 			{
 				// ReadBytes returns fewer bytes than asked only at end of stream, so a short chunk
 				// ends the loop.
-				array = binaryReader.ReadBytes((int)dwSize);
-				if (array == null || array.Length == 0)
+				chunk = binaryReader.ReadBytes((int)dwSize);
+				if (chunk == null || chunk.Length == 0)
 				{
 					break;
 				}
-				num = Get_CRC(num, array, array.Length);
+				crc = Get_CRC(crc, chunk, chunk.Length);
 			}
-			while (array.Length >= dwSize);
+			while (chunk.Length >= dwSize);
 			binaryReader.Close();
 			fileStream.Close();
-			return num ^ 0xFFFFFFFF;
+			return crc ^ 0xFFFFFFFF;
 		}
 	}
 }
