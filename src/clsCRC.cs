@@ -9,15 +9,15 @@ namespace EPFile
 		static clsCRC()
 		{
 			crc32_table = new ulong[256];
-			ulong polynomial = 79764919uL;
-			for (ulong index = 0uL; index <= 255; index++)
+			ulong polynomial = 0x04C11DB7;
+			for (ulong index = 0; index <= 255; index++)
 			{
-				crc32_table[index] = Reflect(index, '\b') << 24;
+				crc32_table[index] = Reflect(index, 8) << 24;
 				for (int i = 0; i < 8; i++)
 				{
 					crc32_table[index] = (crc32_table[index] << 1) ^ ((crc32_table[index] & 0x80000000u) != 0 ? polynomial : 0);
 				}
-				crc32_table[index] = Reflect(crc32_table[index], ' ');
+				crc32_table[index] = Reflect(crc32_table[index], 32);
 			}
 		}
 
@@ -25,9 +25,9 @@ namespace EPFile
 		/// Reverses the lowest <paramref name="bits"/> bits of <paramref name="value"/> and drops higher
 		/// bits; for example, Reflect(1, 8) gives 128.
 		/// </summary>
-		private static ulong Reflect(ulong value, char bits)
+		private static ulong Reflect(ulong value, int bits)
 		{
-			ulong result = 0uL;
+			ulong result = 0;
 			for (int i = 1; i < bits + 1; i++)
 			{
 				if ((value & 1) != 0)
@@ -41,8 +41,8 @@ namespace EPFile
 
 		public static ulong Get_CRC(byte[] csData, uint dwSize)
 		{
-			ulong crc = 4294967295uL;
-			for (uint i = 0u; i < dwSize; i++)
+			ulong crc = 0xFFFFFFFF;
+			for (uint i = 0; i < dwSize; i++)
 			{
 				crc = (crc >> 8) ^ crc32_table[(crc & 0xFF) ^ csData[i]];
 			}
@@ -64,8 +64,8 @@ namespace EPFile
 
 		public static ulong FileCRC(string sFilename)
 		{
-			uint dwSize = 10240u;
-			ulong crc = 4294967295uL;
+			uint dwSize = 10240;
+			ulong crc = 0xFFFFFFFF;
 			using FileStream fileStream = File.OpenRead(sFilename);
 			using BinaryReader binaryReader = new BinaryReader(fileStream);
 			byte[] chunk = null;
