@@ -81,8 +81,6 @@ namespace EPFile
 				crc = Get_CRC(crc, chunk, chunk.Length);
 			}
 			while (chunk.Length >= dwSize);
-			binaryReader.Close();
-			fileStream.Close();
 			return crc ^ 0xFFFFFFFF;
 		}
 	}
